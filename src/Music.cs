@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Music : MonoBehaviour {
+
+	void Update () 
+	{
+		// Keeps this object across scene loads and restarts the clip whenever it stops.
+		DontDestroyOnLoad (gameObject);
+		if (!audio.isPlaying) 
+		{
+			audio.Play ();
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ProgressRefresh : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		// Wipes every saved PlayerPrefs key whenever this object starts.
+		PlayerPrefs.DeleteAll();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
