@@ -59,10 +59,7 @@ public class Controls : MonoBehaviour {
 								reverse = true;
 								Flip ();
 						}
-				}
-
-				if (!grounded || !reverse) {
-						if (Input.GetKeyDown (KeyCode.Z) && rigidbody2D.gravityScale == -3) {
+						else if (Input.GetKeyDown (KeyCode.Z) && rigidbody2D.gravityScale == -3) {
 								rigidbody2D.gravityScale = 3;
 								reverse = true;
 								Flip ();
