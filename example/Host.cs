@@ -98,12 +98,12 @@ public class Host
 			{
 				block[i] = AudioListener.volume * music.volume * (float)Math.Sin(2 * Math.PI * 440 * (i / 2) / 48000);
 			}
-			Send(listener.GetComponents<MonoBehaviour>().Where(s => s.enabled), "OnAudioFilterRead", block, 2);
+			Send(listener.GetComponents<MonoBehaviour>(), "OnAudioFilterRead", block, 2);
 		}
 		if (Application.requestedLevel is int level)
 		{
 			Load(level);
-			Send(GameObject.all.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList(), "OnLevelWasLoaded", level);
+			Send(GameObject.all.SelectMany(o => o.GetComponents<MonoBehaviour>()), "OnLevelWasLoaded", level);
 		}
 		Time.timeSinceLevelLoad += Time.deltaTime;
 
