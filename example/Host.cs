@@ -18,7 +18,6 @@ public class Host
 	readonly Dictionary<string, string> shown = new Dictionary<string, string>();
 	int scene;
 	int frame;
-	float fade;
 
 	// A new run of the engine, at the scene of that build index; saved PlayerPrefs stay.
 	public Host(int scene)
@@ -87,7 +86,6 @@ public class Host
 			}
 		}
 		Send(Running(true), "OnGUI");
-		fade = GUI.color.a;
 		AudioSource music = GameObject.Find("Music")?.GetComponent<AudioSource>();
 		GameObject listener = GameObject.Find("Main Camera");
 		if (music != null && music.isPlaying && listener != null)
@@ -148,7 +146,7 @@ public class Host
 		yield return State("scene", scene);
 		yield return State("timeScale", Number(Time.timeScale));
 		yield return State("volume", Number(AudioListener.volume));
-		yield return State("fade", Number(fade));
+		yield return State("fade", Number(GUI.color.a));
 		foreach (KeyValuePair<string, int> pref in PlayerPrefs.ints)
 		{
 			yield return State("pref " + pref.Key, pref.Value);
