@@ -20,7 +20,7 @@ public class Controls : MonoBehaviour {
 	{
 				// Forward speed is reapplied every physics step, so setting Speed to 0 stops the
 				// runner on the next step.
-				rigidbody2D.velocity = new Vector2 (1 * Speed, rigidbody2D.velocity.y);
+				GetComponent<Rigidbody2D>().velocity = new Vector2 (1 * Speed, GetComponent<Rigidbody2D>().velocity.y);
 				grounded = Physics2D.OverlapCircle (groundCheck.position, groundRadius, whatIsGround);
 
 				// Touching ground clears reverse, which allows the next flip.
@@ -43,24 +43,24 @@ public class Controls : MonoBehaviour {
 		{
 				// Jump direction follows gravity. Only gravity scales of exactly 3 and -3 allow a
 				// jump.
-				if (grounded && Input.GetKeyDown (KeyCode.X) && rigidbody2D.gravityScale == 3) {
-						rigidbody2D.AddForce (new Vector2 (0, JumpForce));
+				if (grounded && Input.GetKeyDown (KeyCode.X) && GetComponent<Rigidbody2D>().gravityScale == 3) {
+						GetComponent<Rigidbody2D>().AddForce (new Vector2 (0, JumpForce));
 				}
 
-				if (grounded && Input.GetKeyDown (KeyCode.X) && rigidbody2D.gravityScale == -3) {
-						rigidbody2D.AddForce (new Vector2 (0, -JumpForce));
+				if (grounded && Input.GetKeyDown (KeyCode.X) && GetComponent<Rigidbody2D>().gravityScale == -3) {
+						GetComponent<Rigidbody2D>().AddForce (new Vector2 (0, -JumpForce));
 				}
 
 				// In the air a flip is always allowed. On the ground it needs reverse clear, which
 				// FixedUpdate sets while grounded.
 				if (!grounded || !reverse) {
-						if (Input.GetKeyDown (KeyCode.Z) && rigidbody2D.gravityScale == 3) {
-								rigidbody2D.gravityScale = -3;
+						if (Input.GetKeyDown (KeyCode.Z) && GetComponent<Rigidbody2D>().gravityScale == 3) {
+								GetComponent<Rigidbody2D>().gravityScale = -3;
 								reverse = true;
 								Flip ();
 						}
-						else if (Input.GetKeyDown (KeyCode.Z) && rigidbody2D.gravityScale == -3) {
-								rigidbody2D.gravityScale = 3;
+						else if (Input.GetKeyDown (KeyCode.Z) && GetComponent<Rigidbody2D>().gravityScale == -3) {
+								GetComponent<Rigidbody2D>().gravityScale = 3;
 								reverse = true;
 								Flip ();
 						}

@@ -26,12 +26,12 @@ public class FailContinue : MonoBehaviour {
 			playerSpriteRenderer.enabled = true;
 
 			// Undo the mirror before forcing normal gravity, so the sprite and gravity agree.
-			if (playerControls.rigidbody2D.gravityScale == -3) 
+			if (playerControls.GetComponent<Rigidbody2D>().gravityScale == -3) 
 			{
 				playerControls.Flip();
 			}
 
-			playerControls.rigidbody2D.gravityScale = 3;
+			playerControls.GetComponent<Rigidbody2D>().gravityScale = 3;
 
 			failScreen.SetActive (false);
 			for (int i = 0; i < Saws.Length; i++) 

@@ -27,7 +27,8 @@ public class GameOver : MonoBehaviour {
 			}
 			SpriteRenderer playerSpriteRenderer = Player.GetComponent<SpriteRenderer> ();
 			playerSpriteRenderer.enabled = false;
-			// Sends the attempts value that was read from PlayerPrefs in Start.
+			// Reads the saved count again, so deaths in this level are sent too.
+			attempts = PlayerPrefs.GetInt("attempts");
 			KongregateAPI.SubmitData("Attempts", attempts);
 		}
 	}

@@ -6,9 +6,9 @@ public class Music : MonoBehaviour {
 	{
 		// Keeps this object across scene loads and restarts the clip whenever it stops.
 		DontDestroyOnLoad (gameObject);
-		if (!audio.isPlaying) 
+		if (!GetComponent<AudioSource>().isPlaying) 
 		{
-			audio.Play ();
+			GetComponent<AudioSource>().Play ();
 		}
 	}
 }

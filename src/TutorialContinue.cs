@@ -18,11 +18,11 @@ public class TutorialContinue : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	// if a key is pressed...
-		if(Input.anyKey){
+		if(Input.anyKeyDown){
 			// disable both tutorial images
 			jumpingScreen.SetActive(false);
-			// Input.anyKey stays true while the key is held, so this block runs again every frame
-			// until release; each step only sets a fixed state, so repeating it is harmless.
+			// Only a key that goes down counts, so a key held into the tip's trigger does not
+			// close the tip.
 			gravityScreen.SetActive(false);
 			
 			// unfreeze time

@@ -82,9 +82,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } }
-		// Old engine shortcuts to the object's components.
-		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
 		public T GetComponent<T>() where T : Component
 		{
@@ -321,7 +318,6 @@ namespace UnityEngine
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 
 		public static bool anyKeyDown { get { return keys.Count > 0; } }
-		public static bool anyKey { get { return keys.Count > 0; } }
 
 		public static bool GetKeyDown(KeyCode key)
 		{

@@ -102,11 +102,11 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void FinishingLevel6SubmitsTheAttemptsReadAtStart()
+	public void FinishingLevel6SubmitsTheSavedAttempts()
 	{
 		PlayerPrefs.SetInt("attempts", 4);
 		Start(6, "", "touch:Saw", "X", "touch:Finish");
-		Assert.Equal(4, KongregateAPI.submitted["Attempts"]);
+		Assert.Equal(5, KongregateAPI.submitted["Attempts"]);
 		Assert.Equal(5, PlayerPrefs.GetInt("attempts"));
 		Assert.Equal(0f, Get<Controls>("Player").Speed);
 		Assert.False(Get<SpriteRenderer>("Player").enabled);
