@@ -21,7 +21,7 @@ public class SelectLevel : MonoBehaviour {
 	private bool button5selected;
 	private bool button6selected;
 
-	private Vector3 startPos;
+	private Vector3 restingScale;
 
 	private float levelReached1;
 	private float levelReached2;
@@ -33,9 +33,9 @@ public class SelectLevel : MonoBehaviour {
 	void Start () 
 	{
 		button1selected = true;
-		// startPos is a scale, not a position. It is Button1's scale plus 0.2 per axis, so a scale
-		// of 1 gives a resting size of 1.2 for every button.
-		startPos = Button1.transform.localScale + Vector3.one/5;
+		// Button1's scale plus 0.2 per axis, so a scale of 1 gives a resting size of 1.2 for every
+		// button.
+		restingScale = Button1.transform.localScale + Vector3.one/5;
 		// Missing keys read as 0, so a fresh save lets the selection go no further than level 1.
 		levelReached1 = PlayerPrefs.GetInt ("levelReached1");
 		levelReached2 = PlayerPrefs.GetInt ("levelReached2");
@@ -57,7 +57,7 @@ public class SelectLevel : MonoBehaviour {
 		// each key press moves at most one step per frame.
 		if (button1selected == true) 
 		{			
-			Button1.transform.localScale = startPos + Vector3.one * distance / 30;
+			Button1.transform.localScale = restingScale + Vector3.one * distance / 30;
 
 			// Every X press starts another load coroutine.
 			if (Input.GetKeyDown (KeyCode.X)) 
@@ -73,14 +73,14 @@ public class SelectLevel : MonoBehaviour {
 					button1selected = false;
 					button2selected = true;
 					// Reset the old button to resting size so only the selected one pulses.
-					Button1.transform.localScale = startPos;
+					Button1.transform.localScale = restingScale;
 				}
 			}
 		}
 
 		if (button2selected == true) 
 		{
-			Button2.transform.localScale = startPos + Vector3.one * distance / 30;
+			Button2.transform.localScale = restingScale + Vector3.one * distance / 30;
 			if (Input.GetKeyDown (KeyCode.X)) 
 			{
 				StartCoroutine (LoadLevel2());
@@ -89,7 +89,7 @@ public class SelectLevel : MonoBehaviour {
 			{
 				button2selected = false;
 				button1selected = true;
-				Button2.transform.localScale = startPos;
+				Button2.transform.localScale = restingScale;
 			}
 			if (Input.GetKeyDown (KeyCode.RightArrow)) 
 			{
@@ -97,14 +97,14 @@ public class SelectLevel : MonoBehaviour {
 				{
 					button2selected = false;
 					button3selected = true;
-					Button2.transform.localScale = startPos;
+					Button2.transform.localScale = restingScale;
 				}
 			}
 		}
 
 		if (button3selected == true) 
 		{
-			Button3.transform.localScale = startPos + Vector3.one * distance / 30;
+			Button3.transform.localScale = restingScale + Vector3.one * distance / 30;
 			if (Input.GetKeyDown (KeyCode.X)) 
 			{
 				StartCoroutine (LoadLevel3());
@@ -117,20 +117,20 @@ public class SelectLevel : MonoBehaviour {
 				{
 					button3selected = false;
 					button4selected = true;
-					Button3.transform.localScale = startPos;
+					Button3.transform.localScale = restingScale;
 				}
 			}
 			if (Input.GetKeyDown (KeyCode.LeftArrow)) 
 			{
 				button3selected = false;
 				button2selected = true;
-				Button3.transform.localScale = startPos;
+				Button3.transform.localScale = restingScale;
 			}
 		}
 
 		if (button4selected == true) 
 		{
-			Button4.transform.localScale = startPos + Vector3.one * distance / 30;
+			Button4.transform.localScale = restingScale + Vector3.one * distance / 30;
 			if (Input.GetKeyDown (KeyCode.X)) 
 			{
 				StartCoroutine (LoadLevel4());
@@ -139,7 +139,7 @@ public class SelectLevel : MonoBehaviour {
 			{
 				button4selected = false;
 				button3selected = true;
-				Button4.transform.localScale = startPos;
+				Button4.transform.localScale = restingScale;
 			}
 			if (Input.GetKeyDown (KeyCode.RightArrow)) 
 			{
@@ -147,14 +147,14 @@ public class SelectLevel : MonoBehaviour {
 				{
 					button4selected = false;
 					button5selected = true;
-					Button4.transform.localScale = startPos;
+					Button4.transform.localScale = restingScale;
 				}
 			}
 		}
 
 		if (button5selected == true) 
 		{
-			Button5.transform.localScale = startPos + Vector3.one * distance / 30;
+			Button5.transform.localScale = restingScale + Vector3.one * distance / 30;
 			if (Input.GetKeyDown (KeyCode.X)) 
 			{
 				StartCoroutine (LoadLevel5());
@@ -163,7 +163,7 @@ public class SelectLevel : MonoBehaviour {
 			{
 				button5selected = false;
 				button4selected = true;
-				Button5.transform.localScale = startPos;
+				Button5.transform.localScale = restingScale;
 			}
 			if (Input.GetKeyDown (KeyCode.DownArrow)) 
 			{
@@ -171,14 +171,14 @@ public class SelectLevel : MonoBehaviour {
 				{
 					button5selected = false;
 					button6selected = true;
-					Button5.transform.localScale = startPos;
+					Button5.transform.localScale = restingScale;
 				}
 			}
 		}
 
 		if (button6selected == true) 
 		{
-			Button6.transform.localScale = startPos + Vector3.one * distance / 30;
+			Button6.transform.localScale = restingScale + Vector3.one * distance / 30;
 			if (Input.GetKeyDown (KeyCode.X)) 
 			{
 				StartCoroutine (LoadLevel6());
@@ -187,7 +187,7 @@ public class SelectLevel : MonoBehaviour {
 			{
 				button6selected = false;
 				button5selected = true;
-				Button6.transform.localScale = startPos;
+				Button6.transform.localScale = restingScale;
 			}
 		}
 	}
