@@ -17,9 +17,8 @@ public class FadeIn : MonoBehaviour {
 		{
 				alpha += fadeDir * fadeSpeed * Time.deltaTime;
 				alpha = Mathf.Clamp01(alpha);
-				Color newColor = GUI.color;
 				
-				GUI.color = new Color(newColor.r, GUI.color.g, GUI.color.b, alpha);
+				GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
 				GUI.depth = drawDepth;
 
 				GUI.DrawTexture(new Rect(0,0,Screen.width, Screen.height), fadeOutTexture);
