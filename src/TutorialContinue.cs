@@ -18,11 +18,11 @@ public class TutorialContinue : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	// if a key is pressed...
+		// Only a key that goes down counts, so a key held into the tip's trigger does not
+		// close the tip.
 		if(Input.anyKeyDown){
 			// disable both tutorial images
 			jumpingScreen.SetActive(false);
-			// Only a key that goes down counts, so a key held into the tip's trigger does not
-			// close the tip.
 			gravityScreen.SetActive(false);
 			
 			// unfreeze time
